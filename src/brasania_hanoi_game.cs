@@ -49,6 +49,8 @@ public class brasania_hanoi_game : MonoBehaviour {
 		m_timer = 0f;
 		m_Moves = 0;
 		m_GameStarted = false;
+		Time.timeScale = 1;
+		NotificationCenter.DefaultCenter.AddObserver(this, "OnGameDone");
 	}
 	
 	
