@@ -370,8 +370,9 @@ namespace UnityEngine
 						if (MathF.Abs(o) > half) far = -1;
 						continue;
 					}
-					near = MathF.Max(near, MathF.Min((-half - o) / d, (half - o) / d));
-					far = MathF.Min(far, MathF.Max((-half - o) / d, (half - o) / d));
+					float t1 = (-half - o) / d, t2 = (half - o) / d;
+					near = MathF.Max(near, MathF.Min(t1, t2));
+					far = MathF.Min(far, MathF.Max(t1, t2));
 				}
 				if (near > far) continue;
 				distance = near;
