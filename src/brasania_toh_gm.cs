@@ -386,6 +386,16 @@ public class brasania_toh_gm : MonoBehaviour
 		displayCurrentScore();
 		displayPreScore(diskIndex);
 		
+		// A pause during the game left the menu showing Resume and Restart; show the start buttons again.
+		if(m_GameLeaderboard != GAME_LEADERBOARD.local)
+		{
+			NGUITools.SetActive(m_btnLB.gameObject, true);
+		}
+		NGUITools.SetActive(m_listDisks.gameObject, true);
+		NGUITools.SetActive(m_btnPlay.gameObject, true);
+		NGUITools.SetActive(m_btnRestart.gameObject, false);
+		NGUITools.SetActive(m_btnResume.gameObject, false);
+		NGUITools.SetActive(m_lblPause.gameObject, false);
 		NGUITools.SetActive(m_pnlMenu, true);
 		NGUITools.SetActive(m_PauseGO.gameObject, false);
 	}

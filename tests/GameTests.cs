@@ -182,8 +182,14 @@ public class GameTests : IDisposable
 		Assert.Equal(0, gm.m_Timer);
 		Assert.Equal("", gm.m_txtMpMoves.text);
 		Assert.True(gm.m_btnPlay.gameObject.activeSelf && gm.m_btnLB.gameObject.activeSelf);
-		Assert.Equal(3, Play(3)[0].m_Disks.Count);
+		t = Play(3);
+		Assert.Equal(3, t[0].m_Disks.Count);
 		Assert.Equal(GAME_STATE.playing, gm.m_GameState);
+
+		Run("click Pause", "click Resume");
+		Solve(3, t[0], t[2], t[1]);
+		Assert.True(gm.m_btnPlay.gameObject.activeInHierarchy && gm.m_listDisks.gameObject.activeInHierarchy && gm.m_btnLB.gameObject.activeInHierarchy);
+		Assert.False(gm.m_btnResume.gameObject.activeSelf || gm.m_btnRestart.gameObject.activeSelf || gm.m_lblPause.gameObject.activeSelf);
 	}
 
 	[Fact]
