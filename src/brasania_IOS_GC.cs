@@ -10,7 +10,7 @@ public class brasania_IOS_GC : MonoBehaviour {
 		
 		// Listeners go on before init, so an authentication result dispatched from it is not
 		// missed.
-		GameCenterManager.dispatcher.addEventListener("game_center_leader_board_score_loaded",OnLeaderBoarScoreLoaded);
+		GameCenterManager.dispatcher.addEventListener("game_center_leader_board_score_loaded",OnLeaderBoardScoreLoaded);
 		GameCenterManager.dispatcher.addEventListener("game_center_player_authenticated",OnAuth);
 		GameCenterManager.dispatcher.addEventListener("game_center_player_authentification_failed",OnFailed);
 		
@@ -31,7 +31,7 @@ public class brasania_IOS_GC : MonoBehaviour {
 	}
 	
 	
-	private void OnLeaderBoarScoreLoaded(CEvent e)
+	private void OnLeaderBoardScoreLoaded(CEvent e)
 	{
 		
 	}

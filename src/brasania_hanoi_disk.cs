@@ -71,7 +71,7 @@ public class brasania_hanoi_disk : MonoBehaviour {
 			if(script.m_Disks.Count > 0)
 			{
 				/// Is this disk the top disk of the tower
-				if(script.IstopDisk(m_Idx))
+				if(script.IsTopDisk(m_Idx))
 				{
 					/// Post a notification and tell the towers this disk has been selected
 					Hashtable noti = new Hashtable();

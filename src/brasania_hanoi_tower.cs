@@ -321,7 +321,7 @@ public class brasania_hanoi_tower : MonoBehaviour {
 	/// <summary>
 	/// True only when _idx is the highest index on this tower. An empty tower returns false.
 	/// </summary>
-	public bool IstopDisk(int _idx)
+	public bool IsTopDisk(int _idx)
 	{
 		bool topDisk = false;
 		int idx = -1;

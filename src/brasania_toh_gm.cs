@@ -13,13 +13,13 @@ public class brasania_toh_gm : MonoBehaviour
 {
 	public GAME_LEADERBOARD m_GameLeaderboard = GAME_LEADERBOARD.local;
 
-	private brasania_toh_pausemenu m_PauseGO;
+	private brasania_toh_pausemenu m_PauseMenu;
 
 	public void RegisterPauseMenu(brasania_toh_pausemenu _pause)
 	{
-		m_PauseGO = _pause;
+		m_PauseMenu = _pause;
 		// The pause button stays hidden until a game starts; bntPlay_OnClick shows it again.
-		m_PauseGO.gameObject.SetActive(false);
+		m_PauseMenu.gameObject.SetActive(false);
 	}
 
 	#region singleton stuff
@@ -68,7 +68,7 @@ public class brasania_toh_gm : MonoBehaviour
 	public brasania_toh_tower[] m_Towers;			// array of towers
 	public brasania_toh_disk[] m_Disks; 				// array of all disks
 	public int m_DiskCount;						// number of disks in the game
-	public brasania_toh_disk m_SeletecDisk;			// currently selected disk
+	public brasania_toh_disk m_SelectedDisk;			// currently selected disk
 	
 	// stats of current game
 	public int m_PlayerMoves = 0;				// current number of moves of disks
@@ -216,7 +216,7 @@ public class brasania_toh_gm : MonoBehaviour
 	{
 		setMenu(false);
 		m_GameState = GAME_STATE.playing;
-		NGUITools.SetActive(m_PauseGO.gameObject, true);
+		NGUITools.SetActive(m_PauseMenu.gameObject, true);
 	}
 	
 	// 재시작
@@ -226,7 +226,7 @@ public class brasania_toh_gm : MonoBehaviour
 		
 		m_GameState = GAME_STATE.start;
 		setMenu(true);
-		NGUITools.SetActive(m_PauseGO.gameObject, false);
+		NGUITools.SetActive(m_PauseMenu.gameObject, false);
 		if(m_GameLeaderboard != GAME_LEADERBOARD.local)
 		{
 			NGUITools.SetActive(m_btnLB.gameObject, true);
@@ -251,7 +251,7 @@ public class brasania_toh_gm : MonoBehaviour
 	
 	void clearStuff()
 	{
-		m_SeletecDisk = null;
+		m_SelectedDisk = null;
 		for(int i = 0; i < m_Towers.Length; i++)
 		{
 			m_Towers[i].ClearEverything(); // clear the towers and player disks
@@ -292,7 +292,7 @@ public class brasania_toh_gm : MonoBehaviour
 		m_Towers[UnityEngine.Random.Range(0, m_Towers.Length)].m_IsStartTower = true;
 		
 		setTowers(true);
-		m_PauseGO.gameObject.SetActive(true);
+		m_PauseMenu.gameObject.SetActive(true);
 	}
 	
 	// 리더보드 클릭
@@ -304,7 +304,7 @@ public class brasania_toh_gm : MonoBehaviour
 	// 일시 중지
 	public void PausedClicked()
 	{
-		m_PauseGO.gameObject.SetActive(false);
+		m_PauseMenu.gameObject.SetActive(false);
 		m_GameState = GAME_STATE.paused;
 		NGUITools.SetActive(m_btnLB.gameObject, false);
 		NGUITools.SetActive(m_listDisks.gameObject, false);
@@ -378,7 +378,7 @@ public class brasania_toh_gm : MonoBehaviour
 
 		saveGameCenter();
 
-		saveKongergate();
+		saveKongregate();
 
 		m_GameState = GAME_STATE.won;
 		setTowers(false);
@@ -397,11 +397,11 @@ public class brasania_toh_gm : MonoBehaviour
 		NGUITools.SetActive(m_btnResume.gameObject, false);
 		NGUITools.SetActive(m_lblPause.gameObject, false);
 		NGUITools.SetActive(m_pnlMenu, true);
-		NGUITools.SetActive(m_PauseGO.gameObject, false);
+		NGUITools.SetActive(m_PauseMenu.gameObject, false);
 	}
 
 	// save 캐롱게이트
-	void saveKongergate()
+	void saveKongregate()
 	{
 		// Milliseconds as an integer: 12.3456 s becomes 12345, truncated rather than rounded.
 		int timerMilSec = (int)(m_Timer * 1000);	// Ko's API only accepts integers, timer is a float though

@@ -65,7 +65,7 @@ public class brasania_toh_tower : MonoBehaviour
 			{
 				Debug.Log("Here 1");
 
-				if(brasania_toh_gm.Instance.m_SeletecDisk != null)
+				if(brasania_toh_gm.Instance.m_SelectedDisk != null)
 				{
 					removeAndAddDisk();
 				}
@@ -74,28 +74,28 @@ public class brasania_toh_tower : MonoBehaviour
 					Debug.Log("Please select a disk" );
 				}
 			}
-			else if(brasania_toh_gm.Instance.m_SeletecDisk == m_Disks[m_Disks.Count-1])
+			else if(brasania_toh_gm.Instance.m_SelectedDisk == m_Disks[m_Disks.Count-1])
 			{
 				Debug.Log("Here 2");
-				brasania_toh_gm.Instance.m_SeletecDisk.m_IsSelected = false;
-				iTween.MoveTo(brasania_toh_gm.Instance.m_SeletecDisk.gameObject, new Vector3(brasania_toh_gm.Instance.m_SeletecDisk.gameObject.transform.position.x, brasania_toh_gm.Instance.m_SeletecDisk.m_YStartPos, brasania_toh_gm.Instance.m_SeletecDisk.gameObject.transform.position.z), m_DiskSpeed);
-				brasania_toh_gm.Instance.m_SeletecDisk = null;
+				brasania_toh_gm.Instance.m_SelectedDisk.m_IsSelected = false;
+				iTween.MoveTo(brasania_toh_gm.Instance.m_SelectedDisk.gameObject, new Vector3(brasania_toh_gm.Instance.m_SelectedDisk.gameObject.transform.position.x, brasania_toh_gm.Instance.m_SelectedDisk.m_YStartPos, brasania_toh_gm.Instance.m_SelectedDisk.gameObject.transform.position.z), m_DiskSpeed);
+				brasania_toh_gm.Instance.m_SelectedDisk = null;
 			}
 			else
 			{
 				Debug.Log("Here 3");
-				if(brasania_toh_gm.Instance.m_SeletecDisk == null)
+				if(brasania_toh_gm.Instance.m_SelectedDisk == null)
 				{
-					brasania_toh_gm.Instance.m_SeletecDisk = m_Disks[m_Disks.Count -1];
-					brasania_toh_gm.Instance.m_SeletecDisk.m_IsSelected = true;
-					iTween.MoveTo(brasania_toh_gm.Instance.m_SeletecDisk.gameObject, new Vector3(brasania_toh_gm.Instance.m_SeletecDisk.gameObject.transform.position.x, m_SelectionYOffset, brasania_toh_gm.Instance.m_SeletecDisk.gameObject.transform.position.z), m_DiskSpeed);
+					brasania_toh_gm.Instance.m_SelectedDisk = m_Disks[m_Disks.Count -1];
+					brasania_toh_gm.Instance.m_SelectedDisk.m_IsSelected = true;
+					iTween.MoveTo(brasania_toh_gm.Instance.m_SelectedDisk.gameObject, new Vector3(brasania_toh_gm.Instance.m_SelectedDisk.gameObject.transform.position.x, m_SelectionYOffset, brasania_toh_gm.Instance.m_SelectedDisk.gameObject.transform.position.z), m_DiskSpeed);
 				}
 				else
 				{
 					Debug.Log("Move disk to this tower");
 					// A larger m_YStartPos stands for a smaller disk here; the move is allowed
 					// only when the selected disk sits higher than this tower's top disk.
-					if(brasania_toh_gm.Instance.m_SeletecDisk.m_YStartPos > m_Disks[m_Disks.Count-1].m_YStartPos)
+					if(brasania_toh_gm.Instance.m_SelectedDisk.m_YStartPos > m_Disks[m_Disks.Count-1].m_YStartPos)
 					{
 						removeAndAddDisk();
 					}
@@ -112,11 +112,11 @@ public class brasania_toh_tower : MonoBehaviour
 	{
 		brasania_toh_gm.Instance.AddPlayerMoves();
 
-		brasania_toh_gm.Instance.m_SeletecDisk.m_CurrentTower.RemoveDisk(brasania_toh_gm.Instance.m_SeletecDisk);
-		brasania_toh_gm.Instance.m_SeletecDisk.m_CurrentTower = this;
-		m_Disks.Add(brasania_toh_gm.Instance.m_SeletecDisk);
-		brasania_toh_gm.Instance.m_SeletecDisk.MoveToNewTower(transform.position,m_DiskSpeed);
-		brasania_toh_gm.Instance.m_SeletecDisk = null;
+		brasania_toh_gm.Instance.m_SelectedDisk.m_CurrentTower.RemoveDisk(brasania_toh_gm.Instance.m_SelectedDisk);
+		brasania_toh_gm.Instance.m_SelectedDisk.m_CurrentTower = this;
+		m_Disks.Add(brasania_toh_gm.Instance.m_SelectedDisk);
+		brasania_toh_gm.Instance.m_SelectedDisk.MoveToNewTower(transform.position,m_DiskSpeed);
+		brasania_toh_gm.Instance.m_SelectedDisk = null;
 		
 		
 		// Win only when all disks are gathered on a tower other than the starting one.
@@ -133,7 +133,7 @@ public class brasania_toh_tower : MonoBehaviour
 		// The list is dropped before PlayerWon, which then rebuilds every tower's list through
 		// ClearEverything.
 		m_Disks = null;
-		brasania_toh_gm.Instance.m_SeletecDisk = null;
+		brasania_toh_gm.Instance.m_SelectedDisk = null;
 		
 		brasania_toh_gm.Instance.PlayerWon();
 		

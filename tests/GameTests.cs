@@ -91,7 +91,7 @@ public class GameTests : IDisposable
 		brasania_toh_tower[] t = Play(3);
 		brasania_toh_gm gm = Find<brasania_toh_gm>();
 		Run("click " + t[0].gameObject.name, "wait 1");
-		brasania_toh_disk lifted = gm.m_SeletecDisk;
+		brasania_toh_disk lifted = gm.m_SelectedDisk;
 		Assert.Equal("Disk2", lifted.gameObject.name);
 		Assert.Equal(2, lifted.transform.position.y, 0.01);
 		Assert.NotEqual(Quaternion.identity, lifted.transform.rotation);
@@ -102,7 +102,7 @@ public class GameTests : IDisposable
 		Assert.Equal(Quaternion.identity, lifted.transform.rotation);
 		Assert.Equal("1 Move", gm.m_txtMpMoves.text);
 		Run("click " + t[0].gameObject.name, "click " + t[0].gameObject.name);
-		Assert.Null(gm.m_SeletecDisk);
+		Assert.Null(gm.m_SelectedDisk);
 		Assert.Equal(2, t[0].m_Disks.Count);
 		Run("click " + t[0].gameObject.name, "click " + t[1].gameObject.name);
 		Assert.Single(t[1].m_Disks);
