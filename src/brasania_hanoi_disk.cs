@@ -29,10 +29,6 @@ public class brasania_hanoi_disk : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		ArrayList list = new ArrayList(new Color[5] { 
-			Color.blue, Color.cyan, Color.green, Color.magenta, Color.yellow
-		});
-		
 		// Subscribes by method name. The ClearSelected method below receives the notification.
 		NotificationCenter.DefaultCenter.AddObserver(this, "ClearSelected");
 

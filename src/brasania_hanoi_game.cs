@@ -67,8 +67,6 @@ public class brasania_hanoi_game : MonoBehaviour {
 			
 			disk.transform.eulerAngles = new Vector3(90,0,0);
 			
-			float s = (0.5f-(0.075f)*i);
-			
 			disk.GetComponent<brasania_hanoi_disk>().SetIdx(i);
 			
 			scrp.AddDisk(disk);

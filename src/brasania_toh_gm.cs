@@ -34,7 +34,7 @@ public class brasania_toh_gm : MonoBehaviour
 	{
 		get
 		{
-			if (m_Instance == null) m_Instance = FindObjectOfType<brasania_toh_gm>() as brasania_toh_gm;
+			if (m_Instance == null) m_Instance = FindObjectOfType<brasania_toh_gm>();
 			return m_Instance;
 		}
 	}
@@ -354,7 +354,7 @@ public class brasania_toh_gm : MonoBehaviour
 		{
 			if(m_PlayerMoves == 1)
 			{
-				m_txtMpMoves.text = string.Format("1 Move");
+				m_txtMpMoves.text = "1 Move";
 			}
 			else 
 			{
